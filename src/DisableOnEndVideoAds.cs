@@ -1,0 +1,13 @@
+using UnityEngine;
+
+
+public class DisableOnEndVideoAds : MonoBehaviour {
+
+	void Start () {
+		
+	}
+
+	void Update () {
+		
+	}
+}

@@ -1,0 +1,29 @@
+namespace Newtonsoft.Json.Converters
+{
+	/// <summary>
+	/// The XML node wrappers are internal; only the date mode enum is public.
+	/// </summary>
+	internal interface IXmlDeclaration : IXmlNode
+	{
+		string Version { get; }
+
+		string Encoding { get; set; }
+
+		string Standalone { get; set; }
+	}
+
+	internal interface IXmlElement : IXmlNode
+	{
+		void SetAttributeNode(IXmlNode attribute);
+
+		string GetPrefixOfNamespace(string namespaceURI);
+	}
+
+	public enum JsonDateTimeSerializationMode
+	{
+		Local = 0,
+		Utc = 1,
+		Unspecified = 2,
+		RoundtripKind = 3
+	}
+}

@@ -1,0 +1,26 @@
+using System;
+
+namespace Newtonsoft.Json.Serialization
+{
+	public interface IContractResolver
+	{
+		JsonContract ResolveContract(Type type);
+	}
+
+	internal interface IMetadataTypeAttribute
+	{
+		Type MetadataClassType { get; }
+	}
+
+	public interface IValueProvider
+	{
+		void SetValue(object target, object value);
+
+		object GetValue(object target);
+	}
+
+	/// <summary>
+	/// With params, callers pass arguments separately or as one array.
+	/// </summary>
+	public delegate object ObjectConstructor<T>(params object[] args);
+}
