@@ -49,6 +49,7 @@ public class AdmobController : MonoBehaviour
 
     public void LoadFullAd(CallBack loadedCallback = null, CallBack closeCallback = null)
     {
+        Singleton<ServicesManager>.Instance.adsService.LoadFullAds(() => loadedCallback?.Invoke(), () => closeCallback?.Invoke());
     }
     
     public void LoadAndShowBannerBot()

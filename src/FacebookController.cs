@@ -245,7 +245,8 @@ public class FacebookController : MonoBehaviour
 
     public void FBShare()
     {
-        
+        // Shares the game's store page; HandleResult is the share callback.
+        FB.ShareLink(new Uri("https://play.google.com/store/apps/details?id=" + Application.identifier), callback: HandleResult);
     }
 
     protected void HandleResultLogin(IResult result)

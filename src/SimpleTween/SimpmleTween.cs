@@ -1,6 +1,5 @@
 using UnityEngine;
 using SimpleTween.Curves;
-using SimpleTween.Interpolators;
 
 namespace SimpleTween
 {

@@ -1,5 +1,9 @@
 namespace Newtonsoft.Json.Converters
 {
+	internal interface IXmlNode
+	{
+	}
+
 	/// <summary>
 	/// The XML node wrappers are internal; only the date mode enum is public.
 	/// </summary>

@@ -1,0 +1,9 @@
+namespace Root
+{
+	public interface IDataService
+	{
+		bool GetBool(string key, bool defaultValue);
+
+		void SetBool(string key, bool value);
+	}
+}

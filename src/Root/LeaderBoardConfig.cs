@@ -1,0 +1,6 @@
+namespace Root
+{
+	public class LeaderBoardConfig
+	{
+	}
+}
