@@ -153,15 +153,7 @@ namespace UnityEngine
         {
             var method = target.GetType().GetMethod(methodName,
                 BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, Type.EmptyTypes);
-            try
-            {
-                result = method?.Invoke(target, null);
-            }
-            catch (TargetInvocationException e)
-            {
-                System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw();
-                throw;
-            }
+            result = method?.Invoke(target, BindingFlags.DoNotWrapExceptions, null, null, null);
             return method != null;
         }
     }
