@@ -24,4 +24,9 @@ public class UVScroller:MonoBehaviour
 		y = Mathf.Repeat ((y + Time.deltaTime * ySpeed), 1f);
         material.mainTextureOffset = new Vector2(x, y);
     }
+
+    void OnDestroy()
+    {
+        Destroy(material);
+    }
 }

@@ -13,6 +13,15 @@ namespace UnityEngine
 {
     public class Object
     {
+        internal bool destroyed;
+
+        public static implicit operator bool(Object exists) => exists != null && !exists.destroyed;
+
+        public static void Destroy(Object obj)
+        {
+            if (obj != null) obj.destroyed = true;
+        }
+
         public static Object FindObjectOfType(Type type) =>
             GameObject.Live().SelectMany(go => go.components).FirstOrDefault(type.IsInstanceOfType);
 
@@ -24,7 +33,7 @@ namespace UnityEngine
     {
         internal static readonly List<GameObject> all = new List<GameObject>();
         internal readonly List<Component> components = new List<Component>();
-        internal bool kept, destroyed;
+        internal bool kept;
         public string name;
         public bool activeSelf { get; private set; } = true;
 
@@ -469,13 +478,14 @@ namespace UnityEngine.SceneManagement
 
         public static Scene GetActiveScene() => active;
 
-        /// <summary>Loads at once: the objects not kept by DontDestroyOnLoad go, then sceneLoaded builds the new scene.</summary>
+        /// <summary>Loads at once: the objects not kept by DontDestroyOnLoad go (OnDestroy), then sceneLoaded builds the new scene.</summary>
         public static AsyncOperation LoadSceneAsync(string sceneName)
         {
             foreach (var go in GameObject.all.Where(go => !go.kept).ToList())
             {
                 go.destroyed = true;
                 GameObject.all.Remove(go);
+                go.components.ForEach(c => Engine.Call(c, "OnDestroy"));
             }
             active = new Scene { name = sceneName };
             sceneLoaded?.Invoke(active, LoadSceneMode.Single);

@@ -39,6 +39,11 @@ public class EngineJobsTests : GameTest
         Engine.Run(12);
         Assert.Equal(0, background.sharedMaterial.mainTextureOffset.x);
         Assert.InRange(background.material.mainTextureOffset.x, 0.15f, 0.25f);
+
+        var copy = background.material;
+        SceneManager.LoadSceneAsync("Splash");
+        Assert.False(copy);
+        Assert.True(background.sharedMaterial);
     }
 
     [Fact]
