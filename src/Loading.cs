@@ -19,18 +19,17 @@ public class Loading : MonoBehaviour
 
     IEnumerator countdown(int time)
     {
-        int _time = time;
-        // Counting from 5, the game starts on the sixth one-second tick, when _time drops below
+        // Counting from 5, the game starts on the sixth one-second tick, when time drops below
         // zero.
-        while (_time >= 0)
+        while (time >= 0)
         {
             yield return new WaitForSeconds(1);
-            _time--;
-            timeText.text = "Game Starting in " + _time + " ...";
+            time--;
+            timeText.text = "Game Starting in " + time + " ...";
 
-            if (_time < 0)
+            if (time < 0)
             {
-                Debug.Log("Stop: " + _time);
+                Debug.Log("Stop: " + time);
                 GameManager.Instance.OnEnterStateGame();
                 LoadingScreen.SetActive(false);
                 yield break;
