@@ -171,8 +171,7 @@ public class FacebookController : MonoBehaviour
     }
     
     /// <summary>
-    /// Sends a count of 1 whenever data is positive, whatever its size; not called from the shown
-    /// code.
+    /// Sends a count of 1 whenever data is positive, whatever its size.
     /// </summary>
     private static void SendTrackingCount(string eventName, float data)
     {
